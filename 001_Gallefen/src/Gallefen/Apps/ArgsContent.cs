@@ -1,0 +1,101 @@
+namespace Gallefen.Apps
+{
+    using System;
+    using System.Collections.Generic;
+    using System.IO;
+    using System.Text;
+    using System.Windows.Forms;
+
+    /// <summary>
+    /// This is a process-wide list of text lines, stored one line per item in a file in the program
+    /// folder.
+    /// </summary>
+    public class ArgsContent
+    {
+        private static ArgsContent _Instance;
+        private List<string> _items;
+        private string _filename;
+
+        /// <summary>
+        /// The file is loaded once, on the first access to Instance. A missing or unreadable file
+        /// leaves the list empty, because ReadFile swallows every exception.
+        /// </summary>
+        private ArgsContent()
+        {
+            this._filename = AppDomain.CurrentDomain.BaseDirectory + "carlocalsearchkeyequal.txt";
+
+            this._items = new List<string>();
+            this.ReadFile(this._filename);
+        }
+
+        public List<string> Items
+        {
+            get { return this._items; }
+        }
+
+        public void Save()
+        {
+            this.ToFile(this._filename);
+        }
+
+        private void ReadFile(string filenmae)
+        {
+            try
+            {
+                using (var streamReader = new StreamReader(this._filename, Encoding.Default))
+                {
+                    // Splitting on "\n" and stripping "\r" reads both LF and CRLF files. Only the
+                    // empty segments between two adjacent "\n" are dropped, so a blank CRLF line
+                    // is kept as an empty item.
+                    var str = streamReader.ReadToEnd().Split(new[] { "\n" }, StringSplitOptions.RemoveEmptyEntries);
+                    for (var i = 0; i < str.Length; ++i)
+                    {
+                        this._items.Add(str[i].Replace("\r", ""));
+                    }
+                }
+            }
+            catch
+            {
+            }
+        }
+
+        private void ToFile(string filenmae)
+        {
+            try
+            {
+                var directoryName = Path.GetDirectoryName(filenmae);
+                if (!Directory.Exists(directoryName))
+                {
+                    Directory.CreateDirectory(directoryName);
+                }
+
+                // The file is opened with false, so the whole file is replaced. It uses the same
+                // Encoding.Default as ReadFile. Failures are swallowed, so Save gives no sign of
+                // them.
+                using (var streamWriter = new StreamWriter(filenmae, false, Encoding.Default))
+                {
+                    foreach (var item in this._items)
+                    {
+                        streamWriter.WriteLine(item.Replace("\r", ""));
+                    }
+                }
+            }
+            catch
+            {
+            }
+        }
+
+        /// <summary>
+        /// The instance is created on first use, and every later call returns that same list.
+        /// </summary>
+        public static ArgsContent Instance
+        {
+            get
+            {
+                if (null == _Instance)
+                    _Instance = new ArgsContent();
+                return _Instance;
+            }
+        }
+    }
+}

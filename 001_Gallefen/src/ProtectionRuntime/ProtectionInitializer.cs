@@ -1,0 +1,29 @@
+using System.Runtime.CompilerServices;
+
+namespace ProtectionRuntime
+{
+	internal partial class ProtectionInitializer
+	{
+		/// <summary>
+		/// Empty hook. NoInlining keeps calls to it real, so they still run this class's static
+		/// constructor.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static void Initialize()
+		{
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public ProtectionInitializer()
+		{
+			PlQb7uvJHVJ8tmyED2l(this);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		static ProtectionInitializer()
+		{
+		}
+
+		private static bool initialized;
+	}
+}
