@@ -26,6 +26,14 @@ namespace ProtectionHelpers
 		}
 
 		/// <summary>
+		/// Constructor hook; it has nothing to set up.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static void O6bqTZv71Vf8xFoBZAJ(object e)
+		{
+		}
+
+		/// <summary>
 		/// NoInlining stops callers from folding these constants away.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]

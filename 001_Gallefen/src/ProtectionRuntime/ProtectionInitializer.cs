@@ -19,6 +19,14 @@ namespace ProtectionRuntime
 			PlQb7uvJHVJ8tmyED2l(this);
 		}
 
+		/// <summary>
+		/// Constructor hook; it has nothing to set up.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static void PlQb7uvJHVJ8tmyED2l(object e)
+		{
+		}
+
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		static ProtectionInitializer()
 		{

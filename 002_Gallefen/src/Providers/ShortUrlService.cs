@@ -75,7 +75,7 @@ namespace Providers
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public ShortUrlService()
 		{
-			Startup.Bootstrapper.Warmup();
+			ProtectionRuntime.ProtectionInitializer.Initialize();
 		}
 	}
 }

@@ -75,7 +75,7 @@ namespace ShortUrlClientAlt
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public ShortUrlServiceAlt()
 		{
-			Startup.Bootstrapper.Warmup();
+			ProtectionRuntime.ProtectionInitializer.Initialize();
 		}
 	}
 }

@@ -22,9 +22,7 @@ namespace Gallefen.Apps.Marketing.ShortUrl
 
             while (!isValidProvider)
             {
-                // Next(Length - 1) yields index 0 or 1 only, so the loop repeats until "skrt" is
-                // drawn.
-                provider = Providers[random.Next(Providers.Length - 1)];
+                provider = Providers[random.Next(Providers.Length)];
                 isValidProvider = provider == "derc" || provider == "skrt";
             }
 
@@ -33,7 +31,6 @@ namespace Gallefen.Apps.Marketing.ShortUrl
                 case "derc":
                     shortUrlInstance = new global::ShortUrlClientAlt.ShortUrlServiceAlt();
                     break;
-                // Only "skrt" can reach this branch.
                 default:
                     shortUrlInstance = new global::Providers.ShortUrlService();
                     break;
