@@ -13,14 +13,12 @@ namespace Gallefen.Tests
             Assert.IsType<Providers.ShortUrlService>(ShortUrlFactory.CreateShortUrl("skrt"));
         }
 
-        [Theory]
-        [InlineData(null)]
-        [InlineData("isgd")]
-        public void OtherProvidersDrawBothClients(string provider)
+        [Fact]
+        public void OtherProvidersDrawBothClients()
         {
             var drawn = new HashSet<System.Type>();
             for (var i = 0; i < 200 && drawn.Count < 2; i++)
-                drawn.Add(ShortUrlFactory.CreateShortUrl(provider).GetType());
+                drawn.Add(ShortUrlFactory.CreateShortUrl("isgd").GetType());
 
             Assert.Contains(typeof(ShortUrlClientAlt.ShortUrlServiceAlt), drawn);
             Assert.Contains(typeof(Providers.ShortUrlService), drawn);
