@@ -37,6 +37,10 @@ namespace Gallefen.Tests
             form.Close();
 
             Assert.Equal(new[] { "gamma", "delta", "epsilon" }, File.ReadAllLines(KeysFile));
+
+            // A file that cannot be written is reported, not taken as saved.
+            using (File.Open(KeysFile, FileMode.Open, FileAccess.Read, FileShare.None))
+                Assert.Throws<IOException>(() => ArgsContent.Instance.Save());
         }
 
         [Fact]

@@ -17,8 +17,8 @@ namespace Gallefen.Apps
         private string _filename;
 
         /// <summary>
-        /// The file is loaded once, on the first access to Instance. A missing or unreadable file
-        /// leaves the list empty, because ReadFile swallows every exception.
+        /// The file is loaded once, on the first access to Instance. A missing file leaves the list
+        /// empty; any other read failure is thrown to the caller, and the next access tries again.
         /// </summary>
         private ArgsContent()
         {
@@ -54,34 +54,27 @@ namespace Gallefen.Apps
                     }
                 }
             }
-            catch
+            catch (FileNotFoundException)
             {
             }
         }
 
         private void ToFile(string filenmae)
         {
-            try
+            var directoryName = Path.GetDirectoryName(filenmae);
+            if (!Directory.Exists(directoryName))
             {
-                var directoryName = Path.GetDirectoryName(filenmae);
-                if (!Directory.Exists(directoryName))
-                {
-                    Directory.CreateDirectory(directoryName);
-                }
-
-                // The file is opened with false, so the whole file is replaced. It uses the same
-                // Encoding.Default as ReadFile. Failures are swallowed, so Save gives no sign of
-                // them.
-                using (var streamWriter = new StreamWriter(filenmae, false, Encoding.Default))
-                {
-                    foreach (var item in this._items)
-                    {
-                        streamWriter.WriteLine(item.Replace("\r", ""));
-                    }
-                }
+                Directory.CreateDirectory(directoryName);
             }
-            catch
+
+            // The file is opened with false, so the whole file is replaced. It uses the same
+            // Encoding.Default as ReadFile. Failures are thrown to the caller of Save.
+            using (var streamWriter = new StreamWriter(filenmae, false, Encoding.Default))
             {
+                foreach (var item in this._items)
+                {
+                    streamWriter.WriteLine(item.Replace("\r", ""));
+                }
             }
         }
 

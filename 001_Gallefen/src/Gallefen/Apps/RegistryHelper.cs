@@ -56,6 +56,7 @@ namespace Gallefen.Apps
             {
                 // 打开下级
                 var newKey = (RegistryKey)oKey.OpenSubKey(path_level[i], true);
+                var parentKey = oKey;
 
                 // OpenSubKey returns null when the level does not exist. CreateSubKey then creates
                 // it and returns it writable, so the next level can be made beneath it.
@@ -69,12 +70,15 @@ namespace Gallefen.Apps
                     oKey = newKey;
                 }
 
+                if (parentKey != reg)
+                    parentKey.Close();
             }
 
             // 写入健值
             oKey.SetValue((string)name, data);
 
             // 关闭
+            oKey.Close();
             reg.Close();
 
         }
@@ -124,10 +128,12 @@ namespace Gallefen.Apps
                 // The first missing level ends the read with null, and nothing is created.
                 for (int i = 1; i < path_level.Length; i++)
                 {
-                    var newKey = (RegistryKey)oKey.OpenSubKey(path_level[i], true);
+                    var newKey = (RegistryKey)oKey.OpenSubKey(path_level[i], false);
 
                     if (newKey != null)
                     {
+                        if (oKey != reg)
+                            oKey.Close();
                         oKey = newKey;
                     }
                     else
@@ -144,6 +150,7 @@ namespace Gallefen.Apps
             finally
             {
                 // This runs on the early null return as well as on a normal return.
+                oKey.Close();
                 reg.Close();
             }
         }

@@ -43,9 +43,16 @@ namespace Gallefen.Apps.Marketing.Tencent
 
         private void saveButton_Click(object sender, EventArgs e)
         {
-            ArgsContent.Instance.Items.Clear();
-            ArgsContent.Instance.Items.AddRange(this.keysBox.Lines);
-            ArgsContent.Instance.Save();
+            try
+            {
+                ArgsContent.Instance.Items.Clear();
+                ArgsContent.Instance.Items.AddRange(this.keysBox.Lines);
+                ArgsContent.Instance.Save();
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(this, ex.Message, Program.APP_NAME);
+            }
         }
 
         private void shortenButton_Click(object sender, EventArgs e)
