@@ -7,7 +7,7 @@ namespace StringTable
 {
     internal static class Lookup
     {
-        internal static string Y71V0GheF(int index)
+        internal static string GetString(int index)
         {
             throw new NotSupportedException("The string table is hidden; string " + index + " cannot be read here.");
         }

@@ -22,14 +22,14 @@ namespace ProtectionHelpers
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public MetadataTokenResolver()
 		{
-			O6bqTZv71Vf8xFoBZAJ(this);
+			ConstructorHook(this);
 		}
 
 		/// <summary>
 		/// Constructor hook; it has nothing to set up.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void O6bqTZv71Vf8xFoBZAJ(object e)
+		internal static void ConstructorHook(object instance)
 		{
 		}
 
@@ -49,21 +49,21 @@ namespace ProtectionHelpers
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static Type GetTypeFromHandle(RuntimeTypeHandle e)
+		internal static Type GetTypeFromHandle(RuntimeTypeHandle handle)
 		{
-			return Type.GetTypeFromHandle(e);
+			return Type.GetTypeFromHandle(handle);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static object GetModules(object e)
+		internal static object GetModules(object assembly)
 		{
-			return ((Assembly)e).GetModules();
+			return ((Assembly)assembly).GetModules();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static ModuleHandle GetModuleHandle(object e)
+		internal static ModuleHandle GetModuleHandle(object module)
 		{
-			return ((Module)e).ModuleHandle;
+			return ((Module)module).ModuleHandle;
 		}
 
 		/// <summary>

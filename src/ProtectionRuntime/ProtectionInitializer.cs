@@ -16,14 +16,14 @@ namespace ProtectionRuntime
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public ProtectionInitializer()
 		{
-			PlQb7uvJHVJ8tmyED2l(this);
+			ConstructorHook(this);
 		}
 
 		/// <summary>
 		/// Constructor hook; it has nothing to set up.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void PlQb7uvJHVJ8tmyED2l(object e)
+		internal static void ConstructorHook(object instance)
 		{
 		}
 

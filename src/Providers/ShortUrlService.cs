@@ -15,11 +15,11 @@ namespace Providers
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public string GetShortUrl(string longUrl)
 		{
-			string body = StringTable.Lookup.Y71V0GheF(0) + longUrl;
+			string body = StringTable.Lookup.GetString(0) + longUrl;
 			byte[] data = Encoding.UTF8.GetBytes(body);
-			HttpWebRequest request = (HttpWebRequest) WebRequest.Create(new Uri(StringTable.Lookup.Y71V0GheF(12)));
-			request.Method = StringTable.Lookup.Y71V0GheF(64);
-			request.ContentType = StringTable.Lookup.Y71V0GheF(76);
+			HttpWebRequest request = (HttpWebRequest) WebRequest.Create(new Uri(StringTable.Lookup.GetString(12)));
+			request.Method = StringTable.Lookup.GetString(64);
+			request.ContentType = StringTable.Lookup.GetString(76);
 			request.ContentLength = data.Length;
 			request.GetRequestStream().Write(data, 0, data.Length);
 			request.GetRequestStream().Close();
@@ -29,7 +29,7 @@ namespace Providers
 			try
 			{
 				string text = reader.ReadToEnd();
-				string value = GetValue(text, StringTable.Lookup.Y71V0GheF(148));
+				string value = GetValue(text, StringTable.Lookup.GetString(148));
 				
 				if (value != null)
 				{
@@ -43,7 +43,7 @@ namespace Providers
 				if (reader != null) reader.Dispose();
 			}
 			
-			throw new Exception(StringTable.Lookup.Y71V0GheF(166));
+			throw new Exception(StringTable.Lookup.GetString(166));
 		}
 		
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -57,7 +57,7 @@ namespace Providers
 			for (int index = 0; index < items.Length; index++)
 			{
 				string item = items[index];
-				int separator = item.IndexOf(StringTable.Lookup.Y71V0GheF(180));
+				int separator = item.IndexOf(StringTable.Lookup.GetString(180));
 				// The name is taken as the text between the first character and the one before the
 				// separator, so an item with no separator gives -3 and throws.
 				string name = item.Substring(1, separator - 2);
@@ -65,7 +65,7 @@ namespace Providers
 				
 				if (name == key)
 				{
-					return value.Replace(StringTable.Lookup.Y71V0GheF(186), StringTable.Lookup.Y71V0GheF(194));
+					return value.Replace(StringTable.Lookup.GetString(186), StringTable.Lookup.GetString(194));
 				}
 			}
 			

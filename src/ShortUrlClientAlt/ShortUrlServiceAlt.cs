@@ -15,11 +15,11 @@ namespace ShortUrlClientAlt
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public string GetShortUrl(string longUrl)
 		{
-			string body = StringTable.Lookup.Y71V0GheF(200) + longUrl;
+			string body = StringTable.Lookup.GetString(200) + longUrl;
 			byte[] data = Encoding.UTF8.GetBytes(body);
-			HttpWebRequest request = (HttpWebRequest) WebRequest.Create(new Uri(StringTable.Lookup.Y71V0GheF(294)));
-			request.Method = StringTable.Lookup.Y71V0GheF(362);
-			request.ContentType = StringTable.Lookup.Y71V0GheF(374);
+			HttpWebRequest request = (HttpWebRequest) WebRequest.Create(new Uri(StringTable.Lookup.GetString(294)));
+			request.Method = StringTable.Lookup.GetString(362);
+			request.ContentType = StringTable.Lookup.GetString(374);
 			request.ContentLength = data.Length;
 			request.GetRequestStream().Write(data, 0, data.Length);
 			request.GetRequestStream().Close();
@@ -29,13 +29,13 @@ namespace ShortUrlClientAlt
 			try
 			{
 				string text = reader.ReadToEnd();
-				string value = GetValue(text, StringTable.Lookup.Y71V0GheF(446));
+				string value = GetValue(text, StringTable.Lookup.GetString(446));
 				
 				// Requires more than two characters so the trimmed value is never empty before the
 				// prefix is added.
 				if (value != null && value.Length > 2)
 				{
-					return StringTable.Lookup.Y71V0GheF(456) + value.Substring(1, value.Length - 2);
+					return StringTable.Lookup.GetString(456) + value.Substring(1, value.Length - 2);
 				}
 			}
 			finally
@@ -43,7 +43,7 @@ namespace ShortUrlClientAlt
 				if (reader != null) reader.Dispose();
 			}
 			
-			throw new Exception(StringTable.Lookup.Y71V0GheF(474));
+			throw new Exception(StringTable.Lookup.GetString(474));
 		}
 		
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -55,7 +55,7 @@ namespace ShortUrlClientAlt
 			for (int index = 0; index < items.Length; index++)
 			{
 				string item = items[index];
-				int separator = item.IndexOf(StringTable.Lookup.Y71V0GheF(488));
+				int separator = item.IndexOf(StringTable.Lookup.GetString(488));
 				// Splitting on every comma means a value that itself holds a comma is cut short,
 				// and the rest becomes a separate malformed item.
 				string name = item.Substring(1, separator - 2);
@@ -65,7 +65,7 @@ namespace ShortUrlClientAlt
 				{
 					// Only the first item whose name matches is used; later duplicates are
 					// ignored.
-					return value.Replace(StringTable.Lookup.Y71V0GheF(494), StringTable.Lookup.Y71V0GheF(502));
+					return value.Replace(StringTable.Lookup.GetString(494), StringTable.Lookup.GetString(502));
 				}
 			}
 			

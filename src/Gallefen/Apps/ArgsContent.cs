@@ -38,7 +38,7 @@ namespace Gallefen.Apps
             this.ToFile(this._filename);
         }
 
-        private void ReadFile(string filenmae)
+        private void ReadFile(string filename)
         {
             try
             {
@@ -47,10 +47,10 @@ namespace Gallefen.Apps
                     // Splitting on "\n" and stripping "\r" reads both LF and CRLF files. Only the
                     // empty segments between two adjacent "\n" are dropped, so a blank CRLF line
                     // is kept as an empty item.
-                    var str = streamReader.ReadToEnd().Split(new[] { "\n" }, StringSplitOptions.RemoveEmptyEntries);
-                    for (var i = 0; i < str.Length; ++i)
+                    var lines = streamReader.ReadToEnd().Split(new[] { "\n" }, StringSplitOptions.RemoveEmptyEntries);
+                    for (var i = 0; i < lines.Length; ++i)
                     {
-                        this._items.Add(str[i].Replace("\r", ""));
+                        this._items.Add(lines[i].Replace("\r", ""));
                     }
                 }
             }
@@ -59,9 +59,9 @@ namespace Gallefen.Apps
             }
         }
 
-        private void ToFile(string filenmae)
+        private void ToFile(string filename)
         {
-            var directoryName = Path.GetDirectoryName(filenmae);
+            var directoryName = Path.GetDirectoryName(filename);
             if (!Directory.Exists(directoryName))
             {
                 Directory.CreateDirectory(directoryName);
@@ -69,7 +69,7 @@ namespace Gallefen.Apps
 
             // The file is opened with false, so the whole file is replaced. It uses the same
             // Encoding.Default as ReadFile. Failures are thrown to the caller of Save.
-            using (var streamWriter = new StreamWriter(filenmae, false, Encoding.Default))
+            using (var streamWriter = new StreamWriter(filename, false, Encoding.Default))
             {
                 foreach (var item in this._items)
                 {
