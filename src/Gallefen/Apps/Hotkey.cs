@@ -69,9 +69,8 @@ namespace Gallefen.Apps
                 return;
             }
             // 获取 Id
-            IntPtr pKey = m.WParam;
             // WParam carries the id given to RegisterHotKey.
-            int id = pKey.ToInt32();
+            int id = m.WParam.ToInt32();
             Item item;
             if (dict.TryGetValue(id, out item))
             {

@@ -16,7 +16,7 @@ namespace Gallefen.Apps
 			bool res = false;
 
 			//	检查是否已经有实例
-			res = Context.Instance.IsStartApplication("FENDEVO");
+			res = Context.Instance.IsStartApplication(APP_NAME);
 			if (!res)
 				return;
 
@@ -28,7 +28,7 @@ namespace Gallefen.Apps
 			});
 
 			//	初始化更新上下文
-			UpdateContext.Instance.AppCode = "102";
+			UpdateContext.Instance.AppCode = APP_CODE;
 
 			//	检查更新
 			UpdateContext.Instance.UpdateView();

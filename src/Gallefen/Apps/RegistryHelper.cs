@@ -55,7 +55,7 @@ namespace Gallefen.Apps
             for (int i = 1; i < path_level.Length; i++)
             {
                 // 打开下级
-                var newKey = (RegistryKey)oKey.OpenSubKey(path_level[i], true);
+                var newKey = oKey.OpenSubKey(path_level[i], true);
                 var parentKey = oKey;
 
                 // OpenSubKey returns null when the level does not exist. CreateSubKey then creates
@@ -63,7 +63,7 @@ namespace Gallefen.Apps
                 if (newKey == null)
                 {
                     // 创建下级
-                    oKey = (RegistryKey)oKey.CreateSubKey(path_level[i]);
+                    oKey = oKey.CreateSubKey(path_level[i]);
                 }
                 else
                 {
@@ -128,7 +128,7 @@ namespace Gallefen.Apps
                 // The first missing level ends the read with null, and nothing is created.
                 for (int i = 1; i < path_level.Length; i++)
                 {
-                    var newKey = (RegistryKey)oKey.OpenSubKey(path_level[i], false);
+                    var newKey = oKey.OpenSubKey(path_level[i], false);
 
                     if (newKey != null)
                     {
