@@ -42,7 +42,7 @@ namespace Gallefen.Apps
         {
             try
             {
-                using (var streamReader = new StreamReader(this._filename, Encoding.Default))
+                using (var streamReader = new StreamReader(filename, Encoding.Default))
                 {
                     // Splitting on "\n" and stripping "\r" reads both LF and CRLF files. Only the
                     // empty segments between two adjacent "\n" are dropped, so a blank CRLF line
